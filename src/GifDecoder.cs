@@ -32,10 +32,10 @@ namespace RichTextBoxEx
 
                 if (gifBitmap != null)
                 {
-                    // Nonzero means the animation loops; when the property is absent Repeat keeps
-                    // its previous value.
+                    // A stored loop count of 0 means the animation loops forever; when the
+                    // property is absent Repeat keeps its previous value.
                     byte[] loop = GetPropertyValue(0x5101);
-                    if (loop != null) Repeat = BitConverter.ToUInt16(loop, 0) != 0;
+                    if (loop != null) Repeat = BitConverter.ToUInt16(loop, 0) == 0;
 
                     int frameCount = gifBitmap.GetFrameCount(FrameDimension.Time);
                     if (frameCount > 0)
