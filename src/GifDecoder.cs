@@ -12,9 +12,9 @@ namespace RichTextBoxEx
 
         private bool repeat;
 
-        private System.Collections.ObjectModel.ReadOnlyCollection<BitmapSource> frames;
+        private ReadOnlyCollection<BitmapSource> frames;
 
-        private System.Collections.ObjectModel.ReadOnlyCollection<int> delays;
+        private ReadOnlyCollection<int> delays;
 
         private Bitmap gifBitmap;
 
@@ -71,8 +71,8 @@ namespace RichTextBoxEx
                             }
                         }
 
-                        Delays = new System.Collections.ObjectModel.ReadOnlyCollection<int>(delays);
-                        Frames = new System.Collections.ObjectModel.ReadOnlyCollection<BitmapSource>(frames);
+                        Delays = new ReadOnlyCollection<int>(delays);
+                        Frames = new ReadOnlyCollection<BitmapSource>(frames);
                     }
                 }
             }
